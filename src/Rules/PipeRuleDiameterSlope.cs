@@ -1,0 +1,98 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Security;
+using Microsoft.VisualC;
+
+namespace Welvivio.Pipe.Rules
+{
+    /// <summary>
+    /// Wraps a native diameter-and-slope rule record by pointer. Reads and writes go straight to
+    /// native memory, so the record must stay alive while this wrapper is in use.
+    /// </summary>
+    public class PipeRuleDiameterSlope : IDisposable
+    {
+        [SecurityCritical]
+        private unsafe PIPE_RULE_DIAMETER_SLOPE* m_pImp;
+
+        [SecurityCritical]
+        private bool m_bAutoDelete;
+
+        [SecurityCritical]
+        public unsafe PipeRuleDiameterSlope(IntPtr unmanagedPointer)
+        {
+            // The pointer is not checked, so a zero pointer faults on the first Diameter access.
+            m_pImp = (PIPE_RULE_DIAMETER_SLOPE*)unmanagedPointer.ToPointer();
+            // The wrapper starts as non-owning, and Dispose frees nothing until
+            // SetAutoDelete(true).
+            m_bAutoDelete = false;
+        }
+
+        [SecuritySafeCritical]
+        private unsafe void ReleaseNative()
+        {
+            if (m_bAutoDelete)
+            {
+                PIPE_RULE_DIAMETER_SLOPE* p = m_pImp;
+                void* s;
+                // A null record is skipped instead of being passed to Module1.atq.
+                if (p != null)
+                {
+                    s = Module1.atq(p, 1u);
+                }
+                else
+                {
+                    s = null;
+                }
+            }
+        }
+
+        public unsafe double Diameter
+        {
+            [SecuritySafeCritical]
+            get
+            {
+                // Diameter is the double at offset zero of the native record.
+                double p = *(double*)m_pImp;
+                return p;
+            }
+            [SecuritySafeCritical]
+            set
+            {
+                *(double*)m_pImp = value;
+            }
+        }
+
+        [CLSCompliant(false)]
+        [SecurityCritical]
+        internal unsafe PIPE_RULE_DIAMETER_SLOPE* GetImpObj()
+        {
+            PIPE_RULE_DIAMETER_SLOPE* p = m_pImp;
+            return p;
+        }
+
+        [SecuritySafeCritical]
+        internal void SetAutoDelete([MarshalAs(UnmanagedType.U1)] bool bAutoDelete)
+        {
+            m_bAutoDelete = bAutoDelete;
+        }
+
+        [SecurityCritical]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool p)
+        {
+            if (p)
+            {
+                ReleaseNative();
+            }
+        }
+
+        [SecuritySafeCritical]
+        public void Dispose()
+        {
+            Dispose(true);
+            // SuppressFinalize runs after the release, so the collector never finalizes an already
+            // released wrapper.
+            System.GC.SuppressFinalize(this);
+        }
+    }
+}

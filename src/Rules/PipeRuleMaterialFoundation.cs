@@ -1,0 +1,91 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Security;
+using Microsoft.VisualC;
+
+namespace Welvivio.Pipe.Rules
+{
+    /// <summary>
+    /// Wraps a native material-foundation rule record by pointer. The record must stay alive while
+    /// MaterialName is read.
+    /// </summary>
+    public class PipeRuleMaterialFoundation : IDisposable
+    {
+        [SecurityCritical]
+        private unsafe PIPE_RULE_MATERIAL_FOUNDATION* m_pImp;
+
+        [SecurityCritical]
+        private bool m_bAutoDelete;
+
+        [SecurityCritical]
+        public unsafe PipeRuleMaterialFoundation(IntPtr unmanagedPointer)
+        {
+            m_pImp = (PIPE_RULE_MATERIAL_FOUNDATION*)unmanagedPointer.ToPointer();
+            // The wrapper is non-owning by default, and ownership only moves here through
+            // SetAutoDelete(true).
+            m_bAutoDelete = false;
+        }
+
+        [SecuritySafeCritical]
+        private unsafe void ReleaseNative()
+        {
+            if (m_bAutoDelete)
+            {
+                PIPE_RULE_MATERIAL_FOUNDATION* p = m_pImp;
+                void* s;
+                // A null record is skipped instead of being passed to Module1.auc.
+                if (p != null)
+                {
+                    s = Module1.auc(p, 1u);
+                }
+                else
+                {
+                    s = null;
+                }
+            }
+        }
+
+        public unsafe string MaterialName
+        {
+            [SecuritySafeCritical]
+            get
+            {
+                // Every call returns a fresh string read from the character buffer at the start of
+                // the record, so later native edits appear only on the next read.
+                string p = new string(Module1.bck((CharBuffer*)m_pImp));
+                return p;
+            }
+        }
+
+        [CLSCompliant(false)]
+        [SecurityCritical]
+        internal unsafe PIPE_RULE_MATERIAL_FOUNDATION* GetImpObj()
+        {
+            PIPE_RULE_MATERIAL_FOUNDATION* p = m_pImp;
+            return p;
+        }
+
+        [SecuritySafeCritical]
+        internal void SetAutoDelete([MarshalAs(UnmanagedType.U1)] bool bAutoDelete)
+        {
+            m_bAutoDelete = bAutoDelete;
+        }
+
+        [SecurityCritical]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool p)
+        {
+            if (p)
+            {
+                ReleaseNative();
+            }
+        }
+
+        [SecuritySafeCritical]
+        public void Dispose()
+        {
+            Dispose(true);
+            System.GC.SuppressFinalize(this);
+        }
+    }
+}

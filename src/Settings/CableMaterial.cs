@@ -1,0 +1,68 @@
+namespace Welvivio.Pipe.Settings
+{
+    using System;
+    using System.Runtime.InteropServices;
+
+    public class CableMaterial : IDisposable
+    {
+        private unsafe CABLE_MATERIAL* m_pImp;
+        private bool m_bAutoDelete;
+
+        /// <summary>
+        /// A fresh wrapper never frees the record. Only SetAutoDelete(true) makes Dispose release
+        /// it.
+        /// </summary>
+        public unsafe CableMaterial(IntPtr unmanagedPointer)
+        {
+            this.m_pImp = (CABLE_MATERIAL*) unmanagedPointer.ToPointer();
+            this.m_bAutoDelete = false;
+        }
+
+        private unsafe void DestroyImp()
+        {
+            // Neither the pointer nor the flag is cleared here, so an owning wrapper must be
+            // disposed only once.
+            if (this.m_bAutoDelete)
+            {
+                if (this.m_pImp != null)
+                {
+                    Module1.arb(this.m_pImp, 1);
+                }
+            }
+        }
+
+        public unsafe string Name
+        {
+            get
+            {
+                // Needs a live record. After the owner frees it, this reads freed memory.
+                return new string(Module1.bck((ATL.CharBuffer*) this.m_pImp));
+            }
+        }
+
+        internal unsafe CABLE_MATERIAL* GetImpObj()
+        {
+            CABLE_MATERIAL* nativePtr = this.m_pImp;
+            return nativePtr;
+        }
+
+        internal void SetAutoDelete([MarshalAs(UnmanagedType.U1)] bool bAutoDelete)
+        {
+            this.m_bAutoDelete = bAutoDelete;
+        }
+
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool p)
+        {
+            if (p)
+            {
+                this.DestroyImp();
+            }
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

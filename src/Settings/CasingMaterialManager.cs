@@ -1,0 +1,79 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Welvivio.Pipe.Settings
+{
+    /// <summary>
+    /// Single shared wrapper over the native casing catalogue; every call forwards to the native
+    /// store held in m_pImp.
+    /// </summary>
+    public class CasingMaterialManager
+    {
+        private unsafe CCasingMaterialManager* m_pImp;
+
+        private static CasingMaterialManager m_instance;
+
+        public unsafe int GetMaterialCount()
+        {
+            return (int)Module1.bdf(m_pImp);
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool AddMaterial(CasingMaterial material)
+        {
+            // Turning off auto-delete before handing the native object over means the wrapper will
+            // not free memory the catalogue now keeps.
+            material.SetAutoDelete(false);
+            return Module1.bde(m_pImp, material.GetImpObj());
+        }
+        public unsafe CasingMaterial GetMaterialAt(int index)
+        {
+            // The bound is read from the native count on each call, so it follows adds and deletes
+            // made elsewhere.
+            if ((index < 0) || (index >= Module1.bdf(m_pImp)))
+            {
+                throw new IndexOutOfRangeException();
+            }
+            CASING_MATERIAL* tmp = Module1.bdd(m_pImp, index);
+            return new CasingMaterial(new IntPtr(tmp));
+        }
+        public unsafe void DeleteMaterialAt(int index)
+        {
+            if ((index < 0) || (index >= Module1.bdf(m_pImp)))
+            {
+                throw new IndexOutOfRangeException();
+            }
+            Module1.bdb(m_pImp, index);
+        }
+        public unsafe void DeleteAllMaterial()
+        {
+            Module1.bda(m_pImp);
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool Load()
+        {
+            return Module1.bcz(m_pImp);
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool Save()
+        {
+            return Module1.bcy(m_pImp);
+        }
+        /// <summary>
+        /// Creates the manager on first use and hands back that same object afterwards; the check
+        /// is not locked.
+        /// </summary>
+        public static CasingMaterialManager Instance()
+        {
+            if (m_instance == null)
+            {
+                m_instance = new CasingMaterialManager();
+            }
+            return m_instance;
+        }
+
+        private unsafe CasingMaterialManager()
+        {
+            m_pImp = Module1.HyCasingMaterialManager();
+        }
+    }
+}

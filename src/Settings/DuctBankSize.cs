@@ -1,0 +1,68 @@
+namespace Welvivio.Pipe.Settings
+{
+    using System;
+    using System.Runtime.InteropServices;
+
+    /// <summary>
+    /// Wraps a native duct bank size record by pointer, non-owning until SetAutoDelete(true).
+    /// </summary>
+    public class DuctBankSize : IDisposable
+    {
+        private unsafe DUCT_BANK_SIZE* m_pImp;
+        private bool m_bAutoDelete;
+
+        public unsafe DuctBankSize(IntPtr unmanagedPointer)
+        {
+            this.m_pImp = (DUCT_BANK_SIZE*) unmanagedPointer.ToPointer();
+            this.m_bAutoDelete = false;
+        }
+
+        private unsafe void DestroyImp()
+        {
+            // The pointer and flag stay set after release, so an owning wrapper must not be
+            // disposed twice.
+            if (this.m_bAutoDelete)
+            {
+                if (this.m_pImp != null)
+                {
+                    Module1.ask(this.m_pImp, 1);
+                }
+            }
+        }
+
+        public unsafe string Name
+        {
+            get
+            {
+                return new string(Module1.bck((ATL.CharBuffer*) this.m_pImp));
+            }
+        }
+
+        internal unsafe DUCT_BANK_SIZE* GetImpObj()
+        {
+            // Ownership is not transferred. The pointer is invalid once an owning wrapper is
+            // disposed.
+            DUCT_BANK_SIZE* nativePtr = this.m_pImp;
+            return nativePtr;
+        }
+
+        internal void SetAutoDelete([MarshalAs(UnmanagedType.U1)] bool bAutoDelete)
+        {
+            this.m_bAutoDelete = bAutoDelete;
+        }
+
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool p)
+        {
+            if (p)
+            {
+                this.DestroyImp();
+            }
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,70 @@
+namespace Welvivio.Pipe.Settings
+{
+    using System;
+    using System.Runtime.InteropServices;
+
+    /// <summary>
+    /// Wraps a native insulation material record without owning it by default.
+    /// </summary>
+    public class InsulationMaterial : IDisposable
+    {
+        private unsafe INSULATION_MATERIAL* m_pImp;
+        private bool m_bAutoDelete;
+
+        public unsafe InsulationMaterial(IntPtr unmanagedPointer)
+        {
+            this.m_pImp = (INSULATION_MATERIAL*) unmanagedPointer.ToPointer();
+            this.m_bAutoDelete = false;
+        }
+
+        private unsafe void DestroyImp()
+        {
+            if (this.m_bAutoDelete)
+            {
+                // Null is skipped, so an owning wrapper over IntPtr.Zero disposes without error.
+                if (this.m_pImp != null)
+                {
+                    Module1.asv(this.m_pImp, 1);
+                }
+            }
+        }
+
+        public unsafe string Name
+        {
+            get
+            {
+                return new string(Module1.bck((ATL.CharBuffer*) this.m_pImp));
+            }
+        }
+
+        /// <summary>
+        /// Returns the same pointer. Ownership stays with this wrapper.
+        /// </summary>
+        internal unsafe INSULATION_MATERIAL* GetImpObj()
+        {
+            INSULATION_MATERIAL* nativePtr = this.m_pImp;
+            return nativePtr;
+        }
+
+        internal void SetAutoDelete([MarshalAs(UnmanagedType.U1)] bool bAutoDelete)
+        {
+            this.m_bAutoDelete = bAutoDelete;
+        }
+
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool p)
+        {
+            // Dispose(false) frees nothing, so an owning wrapper that is never disposed leaves the
+            // record allocated.
+            if (p)
+            {
+                this.DestroyImp();
+            }
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

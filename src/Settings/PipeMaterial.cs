@@ -1,0 +1,90 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Security;
+using Microsoft.VisualC;
+
+namespace Welvivio.Pipe.Settings
+{
+    /// <summary>
+    /// Wraps a native pipe material record and exposes only its name, read-only.
+    /// </summary>
+    public class PipeMaterial : IDisposable
+    {
+        [SecurityCritical]
+        private unsafe PIPE_MATERIAL* m_pImp;
+
+        [SecurityCritical]
+        private bool m_bAutoDelete;
+
+        [SecurityCritical]
+        public unsafe PipeMaterial(IntPtr unmanagedPointer)
+        {
+            m_pImp = (PIPE_MATERIAL*)unmanagedPointer.ToPointer();
+            // The wrapper does not own the record until SetAutoDelete(true), so Dispose leaves it
+            // alone by default.
+            m_bAutoDelete = false;
+        }
+
+        [SecuritySafeCritical]
+        private unsafe void ReleaseNative()
+        {
+            if (m_bAutoDelete)
+            {
+                PIPE_MATERIAL* p = m_pImp;
+                void* s;
+                // A null record is skipped instead of being passed to Module1.ats.
+                if (p != null)
+                {
+                    s = Module1.ats(p, 1u);
+                }
+                else
+                {
+                    s = null;
+                }
+            }
+        }
+
+        public unsafe string Name
+        {
+            [SecuritySafeCritical]
+            get
+            {
+                // Each read builds a new managed string from the character buffer at offset zero,
+                // so changing that string never changes the native name.
+                string p = new string(Module1.bck((CharBuffer*)m_pImp));
+                return p;
+            }
+        }
+
+        [CLSCompliant(false)]
+        [SecurityCritical]
+        internal unsafe PIPE_MATERIAL* GetImpObj()
+        {
+            PIPE_MATERIAL* p = m_pImp;
+            return p;
+        }
+
+        [SecuritySafeCritical]
+        internal void SetAutoDelete([MarshalAs(UnmanagedType.U1)] bool bAutoDelete)
+        {
+            m_bAutoDelete = bAutoDelete;
+        }
+
+        [SecurityCritical]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool p)
+        {
+            if (p)
+            {
+                ReleaseNative();
+            }
+        }
+
+        [SecuritySafeCritical]
+        public void Dispose()
+        {
+            Dispose(true);
+            System.GC.SuppressFinalize(this);
+        }
+    }
+}
