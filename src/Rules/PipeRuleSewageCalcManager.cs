@@ -44,9 +44,7 @@ namespace Welvivio.Pipe.Rules
         /// <returns>PipeRuleSewageCalc</returns>	
         public PipeRuleSewageCalc GetRuleAt(int index)
         {
-            // Only the upper bound is checked here, so a negative index is passed straight to the
-            // native call.
-            if (index >= HyFuncMgd.PipeRuleSewageCalcManager_GetRuleCount((CBaseObjectMgd*)m_pImp))
+            if (index < 0 || index >= HyFuncMgd.PipeRuleSewageCalcManager_GetRuleCount((CBaseObjectMgd*)m_pImp))
             {
                 throw new System.IndexOutOfRangeException();
             }
@@ -81,8 +79,7 @@ namespace Welvivio.Pipe.Rules
         /// </summary> 
         public void DeleteRuleAt(int index)
         {
-            // As in GetRuleAt, only the upper bound is checked before the native delete.
-            if (index >= HyFuncMgd.PipeRuleSewageCalcManager_GetRuleCount((CBaseObjectMgd*)m_pImp))
+            if (index < 0 || index >= HyFuncMgd.PipeRuleSewageCalcManager_GetRuleCount((CBaseObjectMgd*)m_pImp))
             {
                 throw new System.IndexOutOfRangeException();
             }

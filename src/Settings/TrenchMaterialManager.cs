@@ -49,8 +49,7 @@ namespace Welvivio.Pipe.Settings
         }
 	    public TrenchMaterial GetMaterialAt(int index)
         {
-          // Only the upper bound is checked; a negative index reaches the native call unchecked.
-          if (index >= HyFuncMgd.TrenchMaterialManager_GetMaterialCount((CBaseObjectMgd*)m_pImp))
+          if (index < 0 || index >= HyFuncMgd.TrenchMaterialManager_GetMaterialCount((CBaseObjectMgd*)m_pImp))
           {
               throw new System.IndexOutOfRangeException();
           }
@@ -62,7 +61,7 @@ namespace Welvivio.Pipe.Settings
         }
         public void DeleteMaterialAt(int index)
         {
-            if (index >= HyFuncMgd.TrenchMaterialManager_GetMaterialCount((CBaseObjectMgd*)m_pImp))
+            if (index < 0 || index >= HyFuncMgd.TrenchMaterialManager_GetMaterialCount((CBaseObjectMgd*)m_pImp))
             {
                 throw new System.IndexOutOfRangeException();
             }

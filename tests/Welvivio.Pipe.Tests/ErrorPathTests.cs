@@ -20,13 +20,15 @@ namespace Welvivio.Pipe.Tests
         }
 
         /// <summary>
-        /// Each call throws for the count, and the table keeps its records.
+        /// Each call throws for an index below zero and for the count, and the table keeps its
+        /// records.
         /// </summary>
         private static void AssertBadIndexes(Func<int> count, params Action<int>[] calls)
         {
             int before = count();
             foreach (Action<int> call in calls)
             {
+                Assert.Throws<IndexOutOfRangeException>(() => call(-1));
                 Assert.Throws<IndexOutOfRangeException>(() => call(before));
             }
             Assert.Equal(before, count());
