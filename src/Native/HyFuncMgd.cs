@@ -1,5 +1,3 @@
-using System;
-
 namespace Welvivio.Pipe
 {
     /// <summary>
@@ -54,7 +52,7 @@ namespace Welvivio.Pipe
         public static bool PipeRuleVerticalClearanceManager_Save(CBaseObjectMgd* p) { return VerticalClearance(p).Save(); }
 
         public static double PipeRuleVerticalClearanceManager_FindRule(CBaseObjectMgd* p, int upperPipeType, int upperLayingMode,
-                                                                int lowerPipeType, int lowerLayingMode)
+                                                                       int lowerPipeType, int lowerLayingMode)
         {
             return ((CPipeRuleVerticalClearanceManager*)p)->FindRule(upperPipeType, upperLayingMode, lowerPipeType, lowerLayingMode);
         }
