@@ -51,7 +51,7 @@ namespace Welvivio.Pipe
         /// </summary>
         public static void delete(void* p)
         {
-            Marshal.FreeHGlobal((IntPtr)p);
+            Destroy(p, 1);
         }
 
         public static char* bck(CharBuffer* p)
