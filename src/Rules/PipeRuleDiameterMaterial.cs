@@ -41,6 +41,7 @@ namespace Welvivio.Pipe.Rules
                 {
                     s = null;
                 }
+                m_pImp = null;
             }
         }
 

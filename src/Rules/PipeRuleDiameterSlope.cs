@@ -43,6 +43,7 @@ namespace Welvivio.Pipe.Rules
                 {
                     s = null;
                 }
+                m_pImp = null;
             }
         }
 

@@ -42,6 +42,7 @@ namespace Welvivio.Pipe.Rules
                 {
                     s = null;
                 }
+                m_pImp = null;
             }
         }
 

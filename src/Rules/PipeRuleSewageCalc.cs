@@ -22,6 +22,7 @@ namespace Welvivio.Pipe.Rules
             if (m_bAutoDelete)
             {
                 Module1.delete(m_pImp);
+                m_pImp = null;
             }
         }
         public unsafe double Diameter

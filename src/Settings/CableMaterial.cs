@@ -20,14 +20,14 @@ namespace Welvivio.Pipe.Settings
 
         private unsafe void DestroyImp()
         {
-            // Neither the pointer nor the flag is cleared here, so an owning wrapper must be
-            // disposed only once.
+            // The pointer is cleared after release, so a second Dispose frees nothing.
             if (this.m_bAutoDelete)
             {
                 if (this.m_pImp != null)
                 {
                     Module1.arb(this.m_pImp, 1);
                 }
+                this.m_pImp = null;
             }
         }
 

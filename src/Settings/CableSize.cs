@@ -27,6 +27,7 @@ namespace Welvivio.Pipe.Settings
                 {
                     Module1.ara(this.m_pImp, 1);
                 }
+                this.m_pImp = null;
             }
         }
 

@@ -27,6 +27,7 @@ namespace Welvivio.Pipe.Settings
                 {
                     Module1.arp(this.m_pImp, 1);
                 }
+                this.m_pImp = null;
             }
         }
 

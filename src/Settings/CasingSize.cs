@@ -23,6 +23,7 @@ namespace Welvivio.Pipe.Settings
             if (this.m_bAutoDelete)
             {
                 Module1.delete(this.m_pImp);
+                this.m_pImp = null;
             }
         }
 

@@ -25,6 +25,7 @@ namespace Welvivio.Pipe.Settings
                 {
                     Module1.arz(this.m_pImp, 1);
                 }
+                this.m_pImp = null;
             }
         }
 

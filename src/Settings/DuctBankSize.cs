@@ -19,14 +19,14 @@ namespace Welvivio.Pipe.Settings
 
         private unsafe void DestroyImp()
         {
-            // The pointer and flag stay set after release, so an owning wrapper must not be
-            // disposed twice.
+            // The pointer is cleared after release, so a second Dispose frees nothing.
             if (this.m_bAutoDelete)
             {
                 if (this.m_pImp != null)
                 {
                     Module1.ask(this.m_pImp, 1);
                 }
+                this.m_pImp = null;
             }
         }
 

@@ -25,6 +25,7 @@ namespace Welvivio.Pipe.Settings
                 {
                     Module1.atg(this.m_pImp, 1);
                 }
+                this.m_pImp = null;
             }
         }
 
@@ -60,8 +61,7 @@ namespace Welvivio.Pipe.Settings
 
         public void Dispose()
         {
-            // Runs the release path, then suppresses finalization. The pointer is kept, so call
-            // this only once when owning.
+            // Runs the release path, then suppresses finalization.
             this.Dispose(true);
             GC.SuppressFinalize(this);
         }

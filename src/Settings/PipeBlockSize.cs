@@ -26,6 +26,7 @@ namespace Welvivio.Pipe.Settings
                 {
                     Module1.atf(this.m_pImp, 1);
                 }
+                this.m_pImp = null;
             }
         }
 

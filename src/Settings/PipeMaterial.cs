@@ -41,6 +41,7 @@ namespace Welvivio.Pipe.Settings
                 {
                     s = null;
                 }
+                m_pImp = null;
             }
         }
 

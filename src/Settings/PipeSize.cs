@@ -33,6 +33,7 @@ namespace Welvivio.Pipe.Settings
             if (m_bAutoDelete)
             {
                 Module1.delete((void*)m_pImp);
+                m_pImp = null;
             }
         }
 

@@ -29,6 +29,7 @@ namespace Welvivio.Pipe.Settings
                 {
                     Module1.azf(ptr, 1u);
                 }
+                m_pImp = null;
             }
         }
         unsafe public string Name

@@ -22,6 +22,7 @@ namespace Welvivio.Pipe.Settings
             if (m_bAutoDelete)
             {
                 Module1.delete(m_pImp);
+                m_pImp = null;
             }
         }
         unsafe public double InnerWidth
@@ -54,7 +55,7 @@ namespace Welvivio.Pipe.Settings
             }
         }
         /// <summary>
-        /// Do not use the wrapper after Dispose, because m_pImp keeps its old value.
+        /// Do not use an owning wrapper after Dispose, because m_pImp is cleared.
         /// </summary>
         public void Dispose()
         {
