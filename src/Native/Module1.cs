@@ -11,25 +11,25 @@ namespace Welvivio.Pipe
     {
         // Deleting destructors: free the text the record owns, then the record itself when
         // flags & 1; return the record.
-        public static void* auf(PIPE_RULE_COVER_MATERIAL* p, uint flags) { return Destroy(p, flags); }
-        public static void* aug(PIPE_RULE_DIAMETER_COVER_MATERIAL* p, uint flags) { return Destroy(p, flags); }
-        public static void* aue(PIPE_RULE_DIAMETER_MATERIAL* p, uint flags) { return Destroy(p, flags); }
-        public static void* atq(PIPE_RULE_DIAMETER_SLOPE* p, uint flags) { return Destroy(p, flags); }
-        public static void* atr(PIPE_RULE_HORIZONTAL_CLEARANCE* p, uint flags) { return Destroy(p, flags); }
-        public static void* aud(PIPE_RULE_RAINWATER_CALC* p, uint flags) { return Destroy(p, flags); }
-        public static void* auc(PIPE_RULE_MATERIAL_FOUNDATION* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
-        public static void* ats(PIPE_MATERIAL* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
-        public static void* azf(TRENCH_MATERIAL* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
-        public static void* arb(CABLE_MATERIAL* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
-        public static void* ara(CABLE_SIZE* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
-        public static void* arp(CASING_MATERIAL* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
-        public static void* asa(DOUBLE_TRENCH_MATERIAL* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
-        public static void* arz(DOUBLE_TRENCH_SIZE* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
-        public static void* asl(DUCT_BANK_MATERIAL* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
-        public static void* ask(DUCT_BANK_SIZE* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
-        public static void* asv(INSULATION_MATERIAL* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
-        public static void* atg(PIPE_BLOCK_MATERIAL* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
-        public static void* atf(PIPE_BLOCK_SIZE* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
+        public static void* DeletingDestructor(PIPE_RULE_COVER_MATERIAL* p, uint flags) { return Destroy(p, flags); }
+        public static void* DeletingDestructor(PIPE_RULE_DIAMETER_COVER_MATERIAL* p, uint flags) { return Destroy(p, flags); }
+        public static void* DeletingDestructor(PIPE_RULE_DIAMETER_MATERIAL* p, uint flags) { return Destroy(p, flags); }
+        public static void* DeletingDestructor(PIPE_RULE_DIAMETER_SLOPE* p, uint flags) { return Destroy(p, flags); }
+        public static void* DeletingDestructor(PIPE_RULE_HORIZONTAL_CLEARANCE* p, uint flags) { return Destroy(p, flags); }
+        public static void* DeletingDestructor(PIPE_RULE_RAINWATER_CALC* p, uint flags) { return Destroy(p, flags); }
+        public static void* DeletingDestructor(PIPE_RULE_MATERIAL_FOUNDATION* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
+        public static void* DeletingDestructor(PIPE_MATERIAL* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
+        public static void* DeletingDestructor(TRENCH_MATERIAL* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
+        public static void* DeletingDestructor(CABLE_MATERIAL* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
+        public static void* DeletingDestructor(CABLE_SIZE* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
+        public static void* DeletingDestructor(CASING_MATERIAL* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
+        public static void* DeletingDestructor(DOUBLE_TRENCH_MATERIAL* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
+        public static void* DeletingDestructor(DOUBLE_TRENCH_SIZE* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
+        public static void* DeletingDestructor(DUCT_BANK_MATERIAL* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
+        public static void* DeletingDestructor(DUCT_BANK_SIZE* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
+        public static void* DeletingDestructor(INSULATION_MATERIAL* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
+        public static void* DeletingDestructor(PIPE_BLOCK_MATERIAL* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
+        public static void* DeletingDestructor(PIPE_BLOCK_SIZE* p, uint flags) { return DestroyText((CharBuffer*)p, flags); }
 
         private static void* DestroyText(CharBuffer* p, uint flags)
         {
@@ -54,83 +54,83 @@ namespace Welvivio.Pipe
             Destroy(p, 1);
         }
 
-        public static char* bck(CharBuffer* p)
+        public static char* GetString(CharBuffer* p)
         {
             return p->m_pszData;
         }
 
-        public static int bcs(CCableMaterialManager* p) { return p->m_table.Count(); }
-        public static bool bcr(CCableMaterialManager* p, CABLE_MATERIAL* pRecord) { return p->m_table.Add(pRecord); }
-        public static CABLE_MATERIAL* bcq(CCableMaterialManager* p, int index) { return (CABLE_MATERIAL*)p->m_table.At(index); }
-        public static void bco(CCableMaterialManager* p, int index) { p->m_table.DeleteAt(index); }
-        public static void bcn(CCableMaterialManager* p) { p->m_table.DeleteAll(); }
-        public static bool bcm(CCableMaterialManager* p) { return p->m_table.Load(); }
-        public static bool bcl(CCableMaterialManager* p) { return p->m_table.Save(); }
+        public static int CableMaterialManager_GetMaterialCount(CCableMaterialManager* p) { return p->m_table.Count(); }
+        public static bool CableMaterialManager_AddMaterial(CCableMaterialManager* p, CABLE_MATERIAL* pRecord) { return p->m_table.Add(pRecord); }
+        public static CABLE_MATERIAL* CableMaterialManager_GetMaterialAt(CCableMaterialManager* p, int index) { return (CABLE_MATERIAL*)p->m_table.At(index); }
+        public static void CableMaterialManager_DeleteMaterialAt(CCableMaterialManager* p, int index) { p->m_table.DeleteAt(index); }
+        public static void CableMaterialManager_DeleteAllMaterial(CCableMaterialManager* p) { p->m_table.DeleteAll(); }
+        public static bool CableMaterialManager_Load(CCableMaterialManager* p) { return p->m_table.Load(); }
+        public static bool CableMaterialManager_Save(CCableMaterialManager* p) { return p->m_table.Save(); }
 
         public static CCableMaterialManager* HyCableMaterialManager(CCableMaterialManager.CableType cableType)
         {
             return CNativeTable.Create<CCableMaterialManager, CABLE_MATERIAL>("CableMaterial." + (int)cableType, "s");
         }
 
-        public static int bdf(CCasingMaterialManager* p) { return p->m_table.Count(); }
-        public static bool bde(CCasingMaterialManager* p, CASING_MATERIAL* pRecord) { return p->m_table.Add(pRecord); }
-        public static CASING_MATERIAL* bdd(CCasingMaterialManager* p, int index) { return (CASING_MATERIAL*)p->m_table.At(index); }
-        public static void bdb(CCasingMaterialManager* p, int index) { p->m_table.DeleteAt(index); }
-        public static void bda(CCasingMaterialManager* p) { p->m_table.DeleteAll(); }
-        public static bool bcz(CCasingMaterialManager* p) { return p->m_table.Load(); }
-        public static bool bcy(CCasingMaterialManager* p) { return p->m_table.Save(); }
+        public static int CasingMaterialManager_GetMaterialCount(CCasingMaterialManager* p) { return p->m_table.Count(); }
+        public static bool CasingMaterialManager_AddMaterial(CCasingMaterialManager* p, CASING_MATERIAL* pRecord) { return p->m_table.Add(pRecord); }
+        public static CASING_MATERIAL* CasingMaterialManager_GetMaterialAt(CCasingMaterialManager* p, int index) { return (CASING_MATERIAL*)p->m_table.At(index); }
+        public static void CasingMaterialManager_DeleteMaterialAt(CCasingMaterialManager* p, int index) { p->m_table.DeleteAt(index); }
+        public static void CasingMaterialManager_DeleteAllMaterial(CCasingMaterialManager* p) { p->m_table.DeleteAll(); }
+        public static bool CasingMaterialManager_Load(CCasingMaterialManager* p) { return p->m_table.Load(); }
+        public static bool CasingMaterialManager_Save(CCasingMaterialManager* p) { return p->m_table.Save(); }
 
         public static CCasingMaterialManager* HyCasingMaterialManager()
         {
             return CNativeTable.Create<CCasingMaterialManager, CASING_MATERIAL>("CasingMaterial", "s");
         }
 
-        public static int bdt(CDoubleTrenchMaterialManager* p) { return p->m_table.Count(); }
-        public static bool bds(CDoubleTrenchMaterialManager* p, DOUBLE_TRENCH_MATERIAL* pRecord) { return p->m_table.Add(pRecord); }
-        public static DOUBLE_TRENCH_MATERIAL* bdr(CDoubleTrenchMaterialManager* p, int index) { return (DOUBLE_TRENCH_MATERIAL*)p->m_table.At(index); }
-        public static void bdp(CDoubleTrenchMaterialManager* p, int index) { p->m_table.DeleteAt(index); }
-        public static void bdo(CDoubleTrenchMaterialManager* p) { p->m_table.DeleteAll(); }
-        public static bool bdn(CDoubleTrenchMaterialManager* p) { return p->m_table.Load(); }
-        public static bool bdm(CDoubleTrenchMaterialManager* p) { return p->m_table.Save(); }
+        public static int DoubleTrenchMaterialManager_GetMaterialCount(CDoubleTrenchMaterialManager* p) { return p->m_table.Count(); }
+        public static bool DoubleTrenchMaterialManager_AddMaterial(CDoubleTrenchMaterialManager* p, DOUBLE_TRENCH_MATERIAL* pRecord) { return p->m_table.Add(pRecord); }
+        public static DOUBLE_TRENCH_MATERIAL* DoubleTrenchMaterialManager_GetMaterialAt(CDoubleTrenchMaterialManager* p, int index) { return (DOUBLE_TRENCH_MATERIAL*)p->m_table.At(index); }
+        public static void DoubleTrenchMaterialManager_DeleteMaterialAt(CDoubleTrenchMaterialManager* p, int index) { p->m_table.DeleteAt(index); }
+        public static void DoubleTrenchMaterialManager_DeleteAllMaterial(CDoubleTrenchMaterialManager* p) { p->m_table.DeleteAll(); }
+        public static bool DoubleTrenchMaterialManager_Load(CDoubleTrenchMaterialManager* p) { return p->m_table.Load(); }
+        public static bool DoubleTrenchMaterialManager_Save(CDoubleTrenchMaterialManager* p) { return p->m_table.Save(); }
 
         public static CDoubleTrenchMaterialManager* HyDoubleTrenchMaterialManager()
         {
             return CNativeTable.Create<CDoubleTrenchMaterialManager, DOUBLE_TRENCH_MATERIAL>("DoubleTrenchMaterial", "s");
         }
 
-        public static int beh(CDuctBankMaterialManager* p) { return p->m_table.Count(); }
-        public static bool beg(CDuctBankMaterialManager* p, DUCT_BANK_MATERIAL* pRecord) { return p->m_table.Add(pRecord); }
-        public static DUCT_BANK_MATERIAL* bef(CDuctBankMaterialManager* p, int index) { return (DUCT_BANK_MATERIAL*)p->m_table.At(index); }
-        public static void bed(CDuctBankMaterialManager* p, int index) { p->m_table.DeleteAt(index); }
-        public static void bec(CDuctBankMaterialManager* p) { p->m_table.DeleteAll(); }
-        public static bool beb(CDuctBankMaterialManager* p) { return p->m_table.Load(); }
-        public static bool bea(CDuctBankMaterialManager* p) { return p->m_table.Save(); }
+        public static int DuctBankMaterialManager_GetMaterialCount(CDuctBankMaterialManager* p) { return p->m_table.Count(); }
+        public static bool DuctBankMaterialManager_AddMaterial(CDuctBankMaterialManager* p, DUCT_BANK_MATERIAL* pRecord) { return p->m_table.Add(pRecord); }
+        public static DUCT_BANK_MATERIAL* DuctBankMaterialManager_GetMaterialAt(CDuctBankMaterialManager* p, int index) { return (DUCT_BANK_MATERIAL*)p->m_table.At(index); }
+        public static void DuctBankMaterialManager_DeleteMaterialAt(CDuctBankMaterialManager* p, int index) { p->m_table.DeleteAt(index); }
+        public static void DuctBankMaterialManager_DeleteAllMaterial(CDuctBankMaterialManager* p) { p->m_table.DeleteAll(); }
+        public static bool DuctBankMaterialManager_Load(CDuctBankMaterialManager* p) { return p->m_table.Load(); }
+        public static bool DuctBankMaterialManager_Save(CDuctBankMaterialManager* p) { return p->m_table.Save(); }
 
         public static CDuctBankMaterialManager* HyDuctBankMaterialManager()
         {
             return CNativeTable.Create<CDuctBankMaterialManager, DUCT_BANK_MATERIAL>("DuctBankMaterial", "s");
         }
 
-        public static int beu(CInsulationMaterialManager* p) { return p->m_table.Count(); }
-        public static bool bet(CInsulationMaterialManager* p, INSULATION_MATERIAL* pRecord) { return p->m_table.Add(pRecord); }
-        public static INSULATION_MATERIAL* bes(CInsulationMaterialManager* p, int index) { return (INSULATION_MATERIAL*)p->m_table.At(index); }
-        public static void beq(CInsulationMaterialManager* p, int index) { p->m_table.DeleteAt(index); }
-        public static void bep(CInsulationMaterialManager* p) { p->m_table.DeleteAll(); }
-        public static bool beo(CInsulationMaterialManager* p) { return p->m_table.Load(); }
-        public static bool ben(CInsulationMaterialManager* p) { return p->m_table.Save(); }
+        public static int InsulationMaterialManager_GetMaterialCount(CInsulationMaterialManager* p) { return p->m_table.Count(); }
+        public static bool InsulationMaterialManager_AddMaterial(CInsulationMaterialManager* p, INSULATION_MATERIAL* pRecord) { return p->m_table.Add(pRecord); }
+        public static INSULATION_MATERIAL* InsulationMaterialManager_GetMaterialAt(CInsulationMaterialManager* p, int index) { return (INSULATION_MATERIAL*)p->m_table.At(index); }
+        public static void InsulationMaterialManager_DeleteMaterialAt(CInsulationMaterialManager* p, int index) { p->m_table.DeleteAt(index); }
+        public static void InsulationMaterialManager_DeleteAllMaterial(CInsulationMaterialManager* p) { p->m_table.DeleteAll(); }
+        public static bool InsulationMaterialManager_Load(CInsulationMaterialManager* p) { return p->m_table.Load(); }
+        public static bool InsulationMaterialManager_Save(CInsulationMaterialManager* p) { return p->m_table.Save(); }
 
         public static CInsulationMaterialManager* HyInsulationMaterialManager()
         {
             return CNativeTable.Create<CInsulationMaterialManager, INSULATION_MATERIAL>("InsulationMaterial", "s");
         }
 
-        public static int bfi(CPipeBlockMaterialManager* p) { return p->m_table.Count(); }
-        public static bool bfh(CPipeBlockMaterialManager* p, PIPE_BLOCK_MATERIAL* pRecord) { return p->m_table.Add(pRecord); }
-        public static PIPE_BLOCK_MATERIAL* bfg(CPipeBlockMaterialManager* p, int index) { return (PIPE_BLOCK_MATERIAL*)p->m_table.At(index); }
-        public static void bfe(CPipeBlockMaterialManager* p, int index) { p->m_table.DeleteAt(index); }
-        public static void bfd(CPipeBlockMaterialManager* p) { p->m_table.DeleteAll(); }
-        public static bool bfc(CPipeBlockMaterialManager* p) { return p->m_table.Load(); }
-        public static bool bfb(CPipeBlockMaterialManager* p) { return p->m_table.Save(); }
+        public static int PipeBlockMaterialManager_GetMaterialCount(CPipeBlockMaterialManager* p) { return p->m_table.Count(); }
+        public static bool PipeBlockMaterialManager_AddMaterial(CPipeBlockMaterialManager* p, PIPE_BLOCK_MATERIAL* pRecord) { return p->m_table.Add(pRecord); }
+        public static PIPE_BLOCK_MATERIAL* PipeBlockMaterialManager_GetMaterialAt(CPipeBlockMaterialManager* p, int index) { return (PIPE_BLOCK_MATERIAL*)p->m_table.At(index); }
+        public static void PipeBlockMaterialManager_DeleteMaterialAt(CPipeBlockMaterialManager* p, int index) { p->m_table.DeleteAt(index); }
+        public static void PipeBlockMaterialManager_DeleteAllMaterial(CPipeBlockMaterialManager* p) { p->m_table.DeleteAll(); }
+        public static bool PipeBlockMaterialManager_Load(CPipeBlockMaterialManager* p) { return p->m_table.Load(); }
+        public static bool PipeBlockMaterialManager_Save(CPipeBlockMaterialManager* p) { return p->m_table.Save(); }
 
         public static CPipeBlockMaterialManager* HyPipeBlockMaterialManager()
         {

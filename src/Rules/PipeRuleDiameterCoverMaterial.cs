@@ -33,10 +33,10 @@ namespace Welvivio.Pipe.Rules
             {
                 PIPE_RULE_DIAMETER_COVER_MATERIAL* p = m_pImp;
                 void* s;
-                // A null record is skipped instead of being passed to Module1.aug.
+                // A null record is skipped instead of being passed to Module1.DeletingDestructor.
                 if (p != null)
                 {
-                    s = Module1.aug(p, 1u);
+                    s = Module1.DeletingDestructor(p, 1u);
                 }
                 else
                 {

@@ -32,10 +32,10 @@ namespace Welvivio.Pipe.Rules
             {
                 PIPE_RULE_DIAMETER_MATERIAL* p = m_pImp;
                 void* s;
-                // A null record is skipped instead of being passed to Module1.aue.
+                // A null record is skipped instead of being passed to Module1.DeletingDestructor.
                 if (p != null)
                 {
-                    s = Module1.aue(p, 1u);
+                    s = Module1.DeletingDestructor(p, 1u);
                 }
                 else
                 {

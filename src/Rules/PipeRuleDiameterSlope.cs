@@ -34,10 +34,10 @@ namespace Welvivio.Pipe.Rules
             {
                 PIPE_RULE_DIAMETER_SLOPE* p = m_pImp;
                 void* s;
-                // A null record is skipped instead of being passed to Module1.atq.
+                // A null record is skipped instead of being passed to Module1.DeletingDestructor.
                 if (p != null)
                 {
-                    s = Module1.atq(p, 1u);
+                    s = Module1.DeletingDestructor(p, 1u);
                 }
                 else
                 {

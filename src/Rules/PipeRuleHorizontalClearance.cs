@@ -33,10 +33,10 @@ namespace Welvivio.Pipe.Rules
             {
                 PIPE_RULE_HORIZONTAL_CLEARANCE* p = m_pImp;
                 void* s;
-                // A null record is skipped instead of being passed to Module1.atr.
+                // A null record is skipped instead of being passed to Module1.DeletingDestructor.
                 if (p != null)
                 {
-                    s = Module1.atr(p, 1u);
+                    s = Module1.DeletingDestructor(p, 1u);
                 }
                 else
                 {

@@ -33,10 +33,10 @@ namespace Welvivio.Pipe.Rules
             {
                 PIPE_RULE_MATERIAL_FOUNDATION* p = m_pImp;
                 void* s;
-                // A null record is skipped instead of being passed to Module1.auc.
+                // A null record is skipped instead of being passed to Module1.DeletingDestructor.
                 if (p != null)
                 {
-                    s = Module1.auc(p, 1u);
+                    s = Module1.DeletingDestructor(p, 1u);
                 }
                 else
                 {
@@ -53,7 +53,7 @@ namespace Welvivio.Pipe.Rules
             {
                 // Every call returns a fresh string read from the character buffer at the start of
                 // the record, so later native edits appear only on the next read.
-                string p = new string(Module1.bck((CharBuffer*)m_pImp));
+                string p = new string(Module1.GetString((CharBuffer*)m_pImp));
                 return p;
             }
         }

@@ -25,7 +25,7 @@ namespace Welvivio.Pipe.Settings
             {
                 if (this.m_pImp != null)
                 {
-                    Module1.arb(this.m_pImp, 1);
+                    Module1.DeletingDestructor(this.m_pImp, 1);
                 }
                 this.m_pImp = null;
             }
@@ -36,7 +36,7 @@ namespace Welvivio.Pipe.Settings
             get
             {
                 // Needs a live record. After the owner frees it, this reads freed memory.
-                return new string(Module1.bck((ATL.CharBuffer*) this.m_pImp));
+                return new string(Module1.GetString((ATL.CharBuffer*) this.m_pImp));
             }
         }
 

@@ -15,7 +15,7 @@ namespace Welvivio.Pipe.Settings
 
         public unsafe int GetMaterialCount()
         {
-            return (int)Module1.bcs(m_pImp);
+            return (int)Module1.CableMaterialManager_GetMaterialCount(m_pImp);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool AddMaterial(CableMaterial material)
@@ -23,41 +23,41 @@ namespace Welvivio.Pipe.Settings
             // Turning off auto-delete before handing the native object over means the wrapper will
             // not free memory the catalogue now keeps.
             material.SetAutoDelete(false);
-            return Module1.bcr(m_pImp, material.GetImpObj());
+            return Module1.CableMaterialManager_AddMaterial(m_pImp, material.GetImpObj());
         }
         public unsafe CableMaterial GetMaterialAt(int index)
         {
             // The bound is read from the native count on each call, so it follows adds and deletes
             // made elsewhere.
-            if ((index < 0) || (index >= Module1.bcs(m_pImp)))
+            if ((index < 0) || (index >= Module1.CableMaterialManager_GetMaterialCount(m_pImp)))
             {
                 throw new IndexOutOfRangeException();
             }
-            CABLE_MATERIAL* tmp = Module1.bcq(m_pImp, index);
+            CABLE_MATERIAL* tmp = Module1.CableMaterialManager_GetMaterialAt(m_pImp, index);
             // The returned wrapper is built around the catalogue's own entry pointer.
             return new CableMaterial(new IntPtr(tmp));
         }
         public unsafe void DeleteMaterialAt(int index)
         {
-            if ((index < 0) || (index >= Module1.bcs(m_pImp)))
+            if ((index < 0) || (index >= Module1.CableMaterialManager_GetMaterialCount(m_pImp)))
             {
                 throw new IndexOutOfRangeException();
             }
-            Module1.bco(m_pImp, index);
+            Module1.CableMaterialManager_DeleteMaterialAt(m_pImp, index);
         }
         public unsafe void DeleteAllMaterial()
         {
-            Module1.bcn(m_pImp);
+            Module1.CableMaterialManager_DeleteAllMaterial(m_pImp);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool Load()
         {
-            return Module1.bcm(m_pImp);
+            return Module1.CableMaterialManager_Load(m_pImp);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool Save()
         {
-            return Module1.bcl(m_pImp);
+            return Module1.CableMaterialManager_Save(m_pImp);
         }
         /// <summary>
         /// Lazily builds one manager per cable kind and hands back that same object on later calls.

@@ -25,7 +25,7 @@ namespace Welvivio.Pipe.Settings
             {
                 if (this.m_pImp != null)
                 {
-                    Module1.ara(this.m_pImp, 1);
+                    Module1.DeletingDestructor(this.m_pImp, 1);
                 }
                 this.m_pImp = null;
             }
@@ -37,7 +37,7 @@ namespace Welvivio.Pipe.Settings
             {
                 // The record pointer is passed as a char buffer. Each read copies the text into a
                 // new managed string.
-                return new string(Module1.bck((ATL.CharBuffer*) this.m_pImp));
+                return new string(Module1.GetString((ATL.CharBuffer*) this.m_pImp));
             }
         }
 

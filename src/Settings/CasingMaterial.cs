@@ -25,7 +25,7 @@ namespace Welvivio.Pipe.Settings
                 // effect even when owning.
                 if (this.m_pImp != null)
                 {
-                    Module1.arp(this.m_pImp, 1);
+                    Module1.DeletingDestructor(this.m_pImp, 1);
                 }
                 this.m_pImp = null;
             }
@@ -35,7 +35,7 @@ namespace Welvivio.Pipe.Settings
         {
             get
             {
-                return new string(Module1.bck((ATL.CharBuffer*) this.m_pImp));
+                return new string(Module1.GetString((ATL.CharBuffer*) this.m_pImp));
             }
         }
 

@@ -15,7 +15,7 @@ namespace Welvivio.Pipe.Settings
 
         public unsafe int GetMaterialCount()
         {
-            return (int)Module1.bdf(m_pImp);
+            return (int)Module1.CasingMaterialManager_GetMaterialCount(m_pImp);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool AddMaterial(CasingMaterial material)
@@ -23,40 +23,40 @@ namespace Welvivio.Pipe.Settings
             // Turning off auto-delete before handing the native object over means the wrapper will
             // not free memory the catalogue now keeps.
             material.SetAutoDelete(false);
-            return Module1.bde(m_pImp, material.GetImpObj());
+            return Module1.CasingMaterialManager_AddMaterial(m_pImp, material.GetImpObj());
         }
         public unsafe CasingMaterial GetMaterialAt(int index)
         {
             // The bound is read from the native count on each call, so it follows adds and deletes
             // made elsewhere.
-            if ((index < 0) || (index >= Module1.bdf(m_pImp)))
+            if ((index < 0) || (index >= Module1.CasingMaterialManager_GetMaterialCount(m_pImp)))
             {
                 throw new IndexOutOfRangeException();
             }
-            CASING_MATERIAL* tmp = Module1.bdd(m_pImp, index);
+            CASING_MATERIAL* tmp = Module1.CasingMaterialManager_GetMaterialAt(m_pImp, index);
             return new CasingMaterial(new IntPtr(tmp));
         }
         public unsafe void DeleteMaterialAt(int index)
         {
-            if ((index < 0) || (index >= Module1.bdf(m_pImp)))
+            if ((index < 0) || (index >= Module1.CasingMaterialManager_GetMaterialCount(m_pImp)))
             {
                 throw new IndexOutOfRangeException();
             }
-            Module1.bdb(m_pImp, index);
+            Module1.CasingMaterialManager_DeleteMaterialAt(m_pImp, index);
         }
         public unsafe void DeleteAllMaterial()
         {
-            Module1.bda(m_pImp);
+            Module1.CasingMaterialManager_DeleteAllMaterial(m_pImp);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool Load()
         {
-            return Module1.bcz(m_pImp);
+            return Module1.CasingMaterialManager_Load(m_pImp);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool Save()
         {
-            return Module1.bcy(m_pImp);
+            return Module1.CasingMaterialManager_Save(m_pImp);
         }
         /// <summary>
         /// Creates the manager on first use and hands back that same object afterwards; the check

@@ -15,7 +15,7 @@ namespace Welvivio.Pipe.Settings
 
         public unsafe int GetMaterialCount()
         {
-            return (int)Module1.bdt(m_pImp);
+            return (int)Module1.DoubleTrenchMaterialManager_GetMaterialCount(m_pImp);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool AddMaterial(DoubleTrenchMaterial material)
@@ -23,40 +23,40 @@ namespace Welvivio.Pipe.Settings
             // Turning off auto-delete before handing the native object over means the wrapper will
             // not free memory the catalogue now keeps.
             material.SetAutoDelete(false);
-            return Module1.bds(m_pImp, material.GetImpObj());
+            return Module1.DoubleTrenchMaterialManager_AddMaterial(m_pImp, material.GetImpObj());
         }
         public unsafe DoubleTrenchMaterial GetMaterialAt(int index)
         {
             // The bound is read from the native count on each call, so it follows adds and deletes
             // made elsewhere.
-            if ((index < 0) || (index >= Module1.bdt(m_pImp)))
+            if ((index < 0) || (index >= Module1.DoubleTrenchMaterialManager_GetMaterialCount(m_pImp)))
             {
                 throw new IndexOutOfRangeException();
             }
-            DOUBLE_TRENCH_MATERIAL* tmp = Module1.bdr(m_pImp, index);
+            DOUBLE_TRENCH_MATERIAL* tmp = Module1.DoubleTrenchMaterialManager_GetMaterialAt(m_pImp, index);
             return new DoubleTrenchMaterial(new IntPtr(tmp));
         }
         public unsafe void DeleteMaterialAt(int index)
         {
-            if ((index < 0) || (index >= Module1.bdt(m_pImp)))
+            if ((index < 0) || (index >= Module1.DoubleTrenchMaterialManager_GetMaterialCount(m_pImp)))
             {
                 throw new IndexOutOfRangeException();
             }
-            Module1.bdp(m_pImp, index);
+            Module1.DoubleTrenchMaterialManager_DeleteMaterialAt(m_pImp, index);
         }
         public unsafe void DeleteAllMaterial()
         {
-            Module1.bdo(m_pImp);
+            Module1.DoubleTrenchMaterialManager_DeleteAllMaterial(m_pImp);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool Load()
         {
-            return Module1.bdn(m_pImp);
+            return Module1.DoubleTrenchMaterialManager_Load(m_pImp);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool Save()
         {
-            return Module1.bdm(m_pImp);
+            return Module1.DoubleTrenchMaterialManager_Save(m_pImp);
         }
         /// <summary>
         /// Creates the manager on first use and hands back that same object afterwards; the check

@@ -23,7 +23,7 @@ namespace Welvivio.Pipe.Settings
             {
                 if (this.m_pImp != null)
                 {
-                    Module1.arz(this.m_pImp, 1);
+                    Module1.DeletingDestructor(this.m_pImp, 1);
                 }
                 this.m_pImp = null;
             }
@@ -35,7 +35,7 @@ namespace Welvivio.Pipe.Settings
             {
                 // Reads the name from the start of the record, copying it into a new string on
                 // each access.
-                return new string(Module1.bck((ATL.CharBuffer*) this.m_pImp));
+                return new string(Module1.GetString((ATL.CharBuffer*) this.m_pImp));
             }
         }
 

@@ -25,7 +25,7 @@ namespace Welvivio.Pipe.Settings
             {
                 if (this.m_pImp != null)
                 {
-                    Module1.asl(this.m_pImp, 1);
+                    Module1.DeletingDestructor(this.m_pImp, 1);
                 }
                 this.m_pImp = null;
             }
@@ -37,7 +37,7 @@ namespace Welvivio.Pipe.Settings
             {
                 // Each read copies the record's name into a new managed string, so later native
                 // edits don't change strings already returned.
-                return new string(Module1.bck((ATL.CharBuffer*) this.m_pImp));
+                return new string(Module1.GetString((ATL.CharBuffer*) this.m_pImp));
             }
         }
 

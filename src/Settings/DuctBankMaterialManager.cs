@@ -15,7 +15,7 @@ namespace Welvivio.Pipe.Settings
 
         public unsafe int GetMaterialCount()
         {
-            return (int)Module1.beh(m_pImp);
+            return (int)Module1.DuctBankMaterialManager_GetMaterialCount(m_pImp);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool AddMaterial(DuctBankMaterial material)
@@ -23,40 +23,40 @@ namespace Welvivio.Pipe.Settings
             // Turning off auto-delete before handing the native object over means the wrapper will
             // not free memory the catalogue now keeps.
             material.SetAutoDelete(false);
-            return Module1.beg(m_pImp, material.GetImpObj());
+            return Module1.DuctBankMaterialManager_AddMaterial(m_pImp, material.GetImpObj());
         }
         public unsafe DuctBankMaterial GetMaterialAt(int index)
         {
             // The bound is read from the native count on each call, so it follows adds and deletes
             // made elsewhere.
-            if ((index < 0) || (index >= Module1.beh(m_pImp)))
+            if ((index < 0) || (index >= Module1.DuctBankMaterialManager_GetMaterialCount(m_pImp)))
             {
                 throw new IndexOutOfRangeException();
             }
-            DUCT_BANK_MATERIAL* tmp = Module1.bef(m_pImp, index);
+            DUCT_BANK_MATERIAL* tmp = Module1.DuctBankMaterialManager_GetMaterialAt(m_pImp, index);
             return new DuctBankMaterial(new IntPtr(tmp));
         }
         public unsafe void DeleteMaterialAt(int index)
         {
-            if ((index < 0) || (index >= Module1.beh(m_pImp)))
+            if ((index < 0) || (index >= Module1.DuctBankMaterialManager_GetMaterialCount(m_pImp)))
             {
                 throw new IndexOutOfRangeException();
             }
-            Module1.bed(m_pImp, index);
+            Module1.DuctBankMaterialManager_DeleteMaterialAt(m_pImp, index);
         }
         public unsafe void DeleteAllMaterial()
         {
-            Module1.bec(m_pImp);
+            Module1.DuctBankMaterialManager_DeleteAllMaterial(m_pImp);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool Load()
         {
-            return Module1.beb(m_pImp);
+            return Module1.DuctBankMaterialManager_Load(m_pImp);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool Save()
         {
-            return Module1.bea(m_pImp);
+            return Module1.DuctBankMaterialManager_Save(m_pImp);
         }
         /// <summary>
         /// Creates the manager on first use and hands back that same object afterwards; the check

@@ -24,7 +24,7 @@ namespace Welvivio.Pipe.Settings
             {
                 if (this.m_pImp != null)
                 {
-                    Module1.ask(this.m_pImp, 1);
+                    Module1.DeletingDestructor(this.m_pImp, 1);
                 }
                 this.m_pImp = null;
             }
@@ -34,7 +34,7 @@ namespace Welvivio.Pipe.Settings
         {
             get
             {
-                return new string(Module1.bck((ATL.CharBuffer*) this.m_pImp));
+                return new string(Module1.GetString((ATL.CharBuffer*) this.m_pImp));
             }
         }
 

@@ -15,7 +15,7 @@ namespace Welvivio.Pipe.Settings
 
         public unsafe int GetMaterialCount()
         {
-            return (int)Module1.beu(m_pImp);
+            return (int)Module1.InsulationMaterialManager_GetMaterialCount(m_pImp);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool AddMaterial(InsulationMaterial material)
@@ -23,40 +23,40 @@ namespace Welvivio.Pipe.Settings
             // Turning off auto-delete before handing the native object over means the wrapper will
             // not free memory the catalogue now keeps.
             material.SetAutoDelete(false);
-            return Module1.bet(m_pImp, material.GetImpObj());
+            return Module1.InsulationMaterialManager_AddMaterial(m_pImp, material.GetImpObj());
         }
         public unsafe InsulationMaterial GetMaterialAt(int index)
         {
             // The bound is read from the native count on each call, so it follows adds and deletes
             // made elsewhere.
-            if ((index < 0) || (index >= Module1.beu(m_pImp)))
+            if ((index < 0) || (index >= Module1.InsulationMaterialManager_GetMaterialCount(m_pImp)))
             {
                 throw new IndexOutOfRangeException();
             }
-            INSULATION_MATERIAL* tmp = Module1.bes(m_pImp, index);
+            INSULATION_MATERIAL* tmp = Module1.InsulationMaterialManager_GetMaterialAt(m_pImp, index);
             return new InsulationMaterial(new IntPtr(tmp));
         }
         public unsafe void DeleteMaterialAt(int index)
         {
-            if ((index < 0) || (index >= Module1.beu(m_pImp)))
+            if ((index < 0) || (index >= Module1.InsulationMaterialManager_GetMaterialCount(m_pImp)))
             {
                 throw new IndexOutOfRangeException();
             }
-            Module1.beq(m_pImp, index);
+            Module1.InsulationMaterialManager_DeleteMaterialAt(m_pImp, index);
         }
         public unsafe void DeleteAllMaterial()
         {
-            Module1.bep(m_pImp);
+            Module1.InsulationMaterialManager_DeleteAllMaterial(m_pImp);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool Load()
         {
-            return Module1.beo(m_pImp);
+            return Module1.InsulationMaterialManager_Load(m_pImp);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool Save()
         {
-            return Module1.ben(m_pImp);
+            return Module1.InsulationMaterialManager_Save(m_pImp);
         }
         /// <summary>
         /// Creates the manager on first use and hands back that same object afterwards; the check

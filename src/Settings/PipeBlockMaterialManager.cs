@@ -15,7 +15,7 @@ namespace Welvivio.Pipe.Settings
 
         public unsafe int GetMaterialCount()
         {
-            return (int)Module1.bfi(m_pImp);
+            return (int)Module1.PipeBlockMaterialManager_GetMaterialCount(m_pImp);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool AddMaterial(PipeBlockMaterial material)
@@ -23,40 +23,40 @@ namespace Welvivio.Pipe.Settings
             // Turning off auto-delete before handing the native object over means the wrapper will
             // not free memory the catalogue now keeps.
             material.SetAutoDelete(false);
-            return Module1.bfh(m_pImp, material.GetImpObj());
+            return Module1.PipeBlockMaterialManager_AddMaterial(m_pImp, material.GetImpObj());
         }
         public unsafe PipeBlockMaterial GetMaterialAt(int index)
         {
             // The bound is read from the native count on each call, so it follows adds and deletes
             // made elsewhere.
-            if ((index < 0) || (index >= Module1.bfi(m_pImp)))
+            if ((index < 0) || (index >= Module1.PipeBlockMaterialManager_GetMaterialCount(m_pImp)))
             {
                 throw new IndexOutOfRangeException();
             }
-            PIPE_BLOCK_MATERIAL* tmp = Module1.bfg(m_pImp, index);
+            PIPE_BLOCK_MATERIAL* tmp = Module1.PipeBlockMaterialManager_GetMaterialAt(m_pImp, index);
             return new PipeBlockMaterial(new IntPtr(tmp));
         }
         public unsafe void DeleteMaterialAt(int index)
         {
-            if ((index < 0) || (index >= Module1.bfi(m_pImp)))
+            if ((index < 0) || (index >= Module1.PipeBlockMaterialManager_GetMaterialCount(m_pImp)))
             {
                 throw new IndexOutOfRangeException();
             }
-            Module1.bfe(m_pImp, index);
+            Module1.PipeBlockMaterialManager_DeleteMaterialAt(m_pImp, index);
         }
         public unsafe void DeleteAllMaterial()
         {
-            Module1.bfd(m_pImp);
+            Module1.PipeBlockMaterialManager_DeleteAllMaterial(m_pImp);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool Load()
         {
-            return Module1.bfc(m_pImp);
+            return Module1.PipeBlockMaterialManager_Load(m_pImp);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool Save()
         {
-            return Module1.bfb(m_pImp);
+            return Module1.PipeBlockMaterialManager_Save(m_pImp);
         }
         /// <summary>
         /// Creates the manager on first use and hands back that same object afterwards; the check

@@ -32,10 +32,10 @@ namespace Welvivio.Pipe.Settings
             {
                 PIPE_MATERIAL* p = m_pImp;
                 void* s;
-                // A null record is skipped instead of being passed to Module1.ats.
+                // A null record is skipped instead of being passed to Module1.DeletingDestructor.
                 if (p != null)
                 {
-                    s = Module1.ats(p, 1u);
+                    s = Module1.DeletingDestructor(p, 1u);
                 }
                 else
                 {
@@ -52,7 +52,7 @@ namespace Welvivio.Pipe.Settings
             {
                 // Each read builds a new managed string from the character buffer at offset zero,
                 // so changing that string never changes the native name.
-                string p = new string(Module1.bck((CharBuffer*)m_pImp));
+                string p = new string(Module1.GetString((CharBuffer*)m_pImp));
                 return p;
             }
         }

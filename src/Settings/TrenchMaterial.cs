@@ -27,7 +27,7 @@ namespace Welvivio.Pipe.Settings
                 var ptr = m_pImp;
                 if (ptr != null)
                 {
-                    Module1.azf(ptr, 1u);
+                    Module1.DeletingDestructor(ptr, 1u);
                 }
                 m_pImp = null;
             }
@@ -38,7 +38,7 @@ namespace Welvivio.Pipe.Settings
             {
                 // Each read builds a new managed string from the native buffer. Name has no
                 // setter.
-                var chars = Module1.bck((CharBuffer*)m_pImp);
+                var chars = Module1.GetString((CharBuffer*)m_pImp);
                 var name = new string(chars);
                 return name;
             }
