@@ -12,7 +12,7 @@ namespace Welvivio.Pipe.Rules
 
         public int GetRuleCount()
         {
-            int nRst = (int)(HyFuncMgd.PipeRuleCoverMaterialManager_GetRuleCount((CBaseObjectMgd*)m_pImp));
+            int nRst = HyFuncMgd.PipeRuleCoverMaterialManager_GetRuleCount((CBaseObjectMgd*)m_pImp);
             return nRst;
         }
         public bool AddRule(PipeRuleCoverMaterial rule)
@@ -129,7 +129,7 @@ namespace Welvivio.Pipe.Rules
 
         public int GetRuleCount()
         {
-            int nRst = (int)(HyFuncMgd.PipeRuleDiameterCoverMaterialManager_GetRuleCount((CBaseObjectMgd*)m_pImp));
+            int nRst = HyFuncMgd.PipeRuleDiameterCoverMaterialManager_GetRuleCount((CBaseObjectMgd*)m_pImp);
             return nRst;
         }
         public bool AddRule(PipeRuleDiameterCoverMaterial rule)

@@ -11,7 +11,7 @@ namespace Welvivio.Pipe.Rules
     {
         private unsafe PipeRuleHorizontalClearanceManager()
         {
-            m_pImp = NativeMethods.HyPipeRuleHorizontalClearanceManager(); ;
+            m_pImp = NativeMethods.HyPipeRuleHorizontalClearanceManager();
         }
 
         public unsafe int GetSettingCount() { return m_pImp->get_SettingCount(); }

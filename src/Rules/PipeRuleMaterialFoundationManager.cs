@@ -10,7 +10,7 @@ namespace Welvivio.Pipe.Rules
     {
         private unsafe PipeRuleMaterialFoundationManager()
         {
-            m_pImp = NativeMethods.HyPipeRuleMaterialFoundationManager(); ;
+            m_pImp = NativeMethods.HyPipeRuleMaterialFoundationManager();
         }
 
         public unsafe int GetRuleCount() { return m_pImp->get_RuleCount(); }

@@ -19,7 +19,7 @@ namespace Welvivio.Pipe.Rules
         /// <returns>int</returns>
         public int GetRuleCount()
         {
-            int nRst = (int)(HyFuncMgd.PipeRuleSewageCalcManager_GetRuleCount((CBaseObjectMgd*)m_pImp));
+            int nRst = HyFuncMgd.PipeRuleSewageCalcManager_GetRuleCount((CBaseObjectMgd*)m_pImp);
             return nRst;
         }
         /// <summary>

@@ -15,7 +15,7 @@ namespace Welvivio.Pipe.Rules
         /// <returns>int </returns>
         public int GetRuleCount()
         {
-            int nRst = (int)(HyFuncMgd.PipeRuleVerticalClearanceManager_GetRuleCount((CBaseObjectMgd*)m_pImp));
+            int nRst = HyFuncMgd.PipeRuleVerticalClearanceManager_GetRuleCount((CBaseObjectMgd*)m_pImp);
             return nRst;
         }
         /// <summary>

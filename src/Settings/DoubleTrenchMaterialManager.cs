@@ -15,7 +15,7 @@ namespace Welvivio.Pipe.Settings
 
         public unsafe int GetMaterialCount()
         {
-            return (int)Module1.DoubleTrenchMaterialManager_GetMaterialCount(m_pImp);
+            return Module1.DoubleTrenchMaterialManager_GetMaterialCount(m_pImp);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool AddMaterial(DoubleTrenchMaterial material)

@@ -32,7 +32,7 @@ namespace Welvivio.Pipe.Settings
             // The record is freed through Module1.delete only when this wrapper owns it.
             if (m_bAutoDelete)
             {
-                Module1.delete((void*)m_pImp);
+                Module1.delete(m_pImp);
                 m_pImp = null;
             }
         }

@@ -36,7 +36,7 @@ namespace Welvivio.Pipe.Settings
 
         public int GetMaterialCount()
         {
-            int nRst = (int)(HyFuncMgd.TrenchMaterialManager_GetMaterialCount((CBaseObjectMgd*)m_pImp));
+            int nRst = HyFuncMgd.TrenchMaterialManager_GetMaterialCount((CBaseObjectMgd*)m_pImp);
             return nRst;
         }
         public bool AddMaterial(TrenchMaterial material)
