@@ -31,16 +31,10 @@ namespace Welvivio.Pipe.Rules
         {
             if (m_bAutoDelete)
             {
-                PIPE_RULE_COVER_MATERIAL* p = m_pImp;
-                void* s;
                 // A null record is skipped instead of being passed to Module1.DeletingDestructor.
-                if (p != null)
+                if (m_pImp != null)
                 {
-                    s = Module1.DeletingDestructor(p, 1u);
-                }
-                else
-                {
-                    s = null;
+                    Module1.DeletingDestructor(m_pImp, 1u);
                 }
                 m_pImp = null;
             }

@@ -24,10 +24,9 @@ namespace Welvivio.Pipe.Settings
         {
             if (m_bAutoDelete)
             {
-                var ptr = m_pImp;
-                if (ptr != null)
+                if (m_pImp != null)
                 {
-                    Module1.DeletingDestructor(ptr, 1u);
+                    Module1.DeletingDestructor(m_pImp, 1u);
                 }
                 m_pImp = null;
             }
