@@ -72,9 +72,9 @@ namespace Welvivio.Pipe.Rules
         }
 
         [SecurityCritical]
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool p)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (p)
+            if (disposing)
             {
                 ReleaseNative();
             }

@@ -72,10 +72,10 @@ namespace Welvivio.Pipe.Rules
         }
 
         [SecurityCritical]
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool p)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // Only the disposing call releases anything; with false nothing is done.
-            if (p)
+            if (disposing)
             {
                 ReleaseNative();
             }

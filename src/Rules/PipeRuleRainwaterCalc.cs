@@ -71,10 +71,10 @@ namespace Welvivio.Pipe.Rules
         }
 
         [SecurityCritical]
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool p)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // Release happens only on the disposing path, and a call with false does nothing.
-            if (p)
+            if (disposing)
             {
                 ReleaseNative();
             }

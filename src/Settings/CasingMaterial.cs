@@ -54,9 +54,9 @@ namespace Welvivio.Pipe.Settings
             this.m_bAutoDelete = bAutoDelete;
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool p)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (p)
+            if (disposing)
             {
                 this.DestroyImp();
             }

@@ -53,10 +53,10 @@ namespace Welvivio.Pipe.Settings
             this.m_bAutoDelete = bAutoDelete;
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool p)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // Only the explicit Dispose path frees the record. Dispose(false) leaves it allocated.
-            if (p)
+            if (disposing)
             {
                 this.DestroyImp();
             }

@@ -52,11 +52,11 @@ namespace Welvivio.Pipe.Settings
             this.m_bAutoDelete = bAutoDelete;
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool p)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // Dispose(false) frees nothing, so an owning wrapper that is never disposed leaves the
             // record allocated.
-            if (p)
+            if (disposing)
             {
                 this.DestroyImp();
             }

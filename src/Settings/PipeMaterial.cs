@@ -66,9 +66,9 @@ namespace Welvivio.Pipe.Settings
         }
 
         [SecurityCritical]
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool p)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (p)
+            if (disposing)
             {
                 ReleaseNative();
             }

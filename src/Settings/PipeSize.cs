@@ -67,9 +67,9 @@ namespace Welvivio.Pipe.Settings
         }
 
         [SecurityCritical]
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool p)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (p)
+            if (disposing)
             {
                 ReleaseNative();
             }

@@ -47,9 +47,9 @@ namespace Welvivio.Pipe.Settings
         {
             m_bAutoDelete = bAutoDelete;
         }
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool p)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (p)
+            if (disposing)
             {
                 ReleaseImp();
             }
