@@ -46,8 +46,7 @@ namespace Welvivio.Pipe.Rules
             get
             {
                 // Cover is the double at offset zero of the record.
-                double p = *(double*)m_pImp;
-                return p;
+                return *(double*)m_pImp;
             }
             [SecuritySafeCritical]
             set
@@ -60,8 +59,7 @@ namespace Welvivio.Pipe.Rules
         [SecurityCritical]
         internal unsafe PIPE_RULE_COVER_MATERIAL* GetImpObj()
         {
-            PIPE_RULE_COVER_MATERIAL* p = m_pImp;
-            return p;
+            return m_pImp;
         }
 
         [SecuritySafeCritical]

@@ -47,8 +47,7 @@ namespace Welvivio.Pipe.Rules
             {
                 // Diameter is the double at offset zero, and setting it changes the native record
                 // immediately.
-                double p = *(double*)m_pImp;
-                return p;
+                return *(double*)m_pImp;
             }
             [SecuritySafeCritical]
             set
@@ -61,8 +60,7 @@ namespace Welvivio.Pipe.Rules
         [SecurityCritical]
         internal unsafe PIPE_RULE_DIAMETER_COVER_MATERIAL* GetImpObj()
         {
-            PIPE_RULE_DIAMETER_COVER_MATERIAL* p = m_pImp;
-            return p;
+            return m_pImp;
         }
 
         [SecuritySafeCritical]

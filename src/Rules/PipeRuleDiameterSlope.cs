@@ -47,8 +47,7 @@ namespace Welvivio.Pipe.Rules
             get
             {
                 // Diameter is the double at offset zero of the native record.
-                double p = *(double*)m_pImp;
-                return p;
+                return *(double*)m_pImp;
             }
             [SecuritySafeCritical]
             set
@@ -61,8 +60,7 @@ namespace Welvivio.Pipe.Rules
         [SecurityCritical]
         internal unsafe PIPE_RULE_DIAMETER_SLOPE* GetImpObj()
         {
-            PIPE_RULE_DIAMETER_SLOPE* p = m_pImp;
-            return p;
+            return m_pImp;
         }
 
         [SecuritySafeCritical]

@@ -47,8 +47,7 @@ namespace Welvivio.Pipe.Rules
             {
                 // PipeType1 is the int at offset zero, and setting it changes the native record at
                 // once.
-                int p = *(int*)m_pImp;
-                return p;
+                return *(int*)m_pImp;
             }
             [SecuritySafeCritical]
             set
@@ -61,8 +60,7 @@ namespace Welvivio.Pipe.Rules
         [SecurityCritical]
         internal unsafe PIPE_RULE_HORIZONTAL_CLEARANCE* GetImpObj()
         {
-            PIPE_RULE_HORIZONTAL_CLEARANCE* p = m_pImp;
-            return p;
+            return m_pImp;
         }
 
         [SecuritySafeCritical]

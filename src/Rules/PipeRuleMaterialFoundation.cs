@@ -47,8 +47,7 @@ namespace Welvivio.Pipe.Rules
             {
                 // Every call returns a fresh string read from the character buffer at the start of
                 // the record, so later native edits appear only on the next read.
-                string p = new string(Module1.GetString((CharBuffer*)m_pImp));
-                return p;
+                return new string(Module1.GetString((CharBuffer*)m_pImp));
             }
         }
 
@@ -56,8 +55,7 @@ namespace Welvivio.Pipe.Rules
         [SecurityCritical]
         internal unsafe PIPE_RULE_MATERIAL_FOUNDATION* GetImpObj()
         {
-            PIPE_RULE_MATERIAL_FOUNDATION* p = m_pImp;
-            return p;
+            return m_pImp;
         }
 
         [SecuritySafeCritical]

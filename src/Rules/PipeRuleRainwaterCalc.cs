@@ -46,8 +46,7 @@ namespace Welvivio.Pipe.Rules
             get
             {
                 // Diameter is the double stored at offset zero.
-                double p = *(double*)m_pImp;
-                return p;
+                return *(double*)m_pImp;
             }
             [SecuritySafeCritical]
             set
@@ -60,8 +59,7 @@ namespace Welvivio.Pipe.Rules
         [SecurityCritical]
         internal unsafe PIPE_RULE_RAINWATER_CALC* GetImpObj()
         {
-            PIPE_RULE_RAINWATER_CALC* p = m_pImp;
-            return p;
+            return m_pImp;
         }
 
         [SecuritySafeCritical]

@@ -46,8 +46,7 @@ namespace Welvivio.Pipe.Settings
             {
                 // Each read builds a new managed string from the character buffer at offset zero,
                 // so changing that string never changes the native name.
-                string p = new string(Module1.GetString((CharBuffer*)m_pImp));
-                return p;
+                return new string(Module1.GetString((CharBuffer*)m_pImp));
             }
         }
 
@@ -55,8 +54,7 @@ namespace Welvivio.Pipe.Settings
         [SecurityCritical]
         internal unsafe PIPE_MATERIAL* GetImpObj()
         {
-            PIPE_MATERIAL* p = m_pImp;
-            return p;
+            return m_pImp;
         }
 
         [SecuritySafeCritical]

@@ -42,8 +42,7 @@ namespace Welvivio.Pipe.Settings
             [SecuritySafeCritical]
             get
             {
-                double p = *(double*)m_pImp;
-                return p;
+                return *(double*)m_pImp;
             }
             [SecuritySafeCritical]
             set
@@ -56,8 +55,7 @@ namespace Welvivio.Pipe.Settings
         [SecurityCritical]
         internal unsafe PIPE_SIZE* GetImpObj()
         {
-            PIPE_SIZE* p = m_pImp;
-            return p;
+            return m_pImp;
         }
 
         [SecuritySafeCritical]
